@@ -60,6 +60,7 @@ public class LoadingScene : MonoBehaviour {
 			// The setted flag makes sure the fade-out and activation are requested only once.
 			if(async.progress>= 0.9f && !setted){
 				AutoFade.LoadLevelAsync("Game", GameManager.BlendTime, GameManager.BlendTime, Color.black,async);
+				GameManager.gamestate = GameManager.GameState.GAME;
 				setted=true;
 			}
 		}
