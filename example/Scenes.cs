@@ -136,8 +136,9 @@ public static class Scenes
 		Button("Handbreak", gui, null, 1150, 400, 267, 242);
 		Button("NextCar", gui, null, 1200, 650, 100, 100);
 
-		GameObject window = Make("WindowContainer", Make("LevelEndMenu"));
-		window.transform.parent.gameObject.AddComponent<LevelEndMenu>();
+		GameObject endMenu = Make("LevelEndMenu");
+		endMenu.AddComponent<LevelEndMenu>();
+		GameObject window = Make("WindowContainer", endMenu);
 		for(int star = 1; star <= 3; star++)
 		{
 			Make("Star" + star, window).AddComponent<UISprite>();
@@ -147,8 +148,9 @@ public static class Scenes
 		Button("Repeat", gui, window, 500, 300, 200, 80);
 		Button("NextLevel", gui, window, 700, 300, 200, 80);
 		Button("BackToMenu", gui, window, 900, 300, 200, 80);
-		GameObject crashWindow = Make("WindowContainer", Make("LevelCrashMenu"));
-		crashWindow.transform.parent.gameObject.AddComponent<LevelCrashMenu>();
+		GameObject crashMenu = Make("LevelCrashMenu");
+		crashMenu.AddComponent<LevelCrashMenu>();
+		GameObject crashWindow = Make("WindowContainer", crashMenu);
 		Button("Repeat", gui, crashWindow, 500, 300, 200, 80);
 		Button("BackToMenu", gui, crashWindow, 900, 300, 200, 80);
 
