@@ -35,7 +35,6 @@ public static class Program
 	{
 		string[] words = line.Split(' ', 2);
 		string arg = words.Length > 1 ? words[1] : "";
-		GameObject target = Scenes.Find(arg);
 		int frames = 1;
 		switch(words[0])
 		{
@@ -43,6 +42,7 @@ public static class Program
 			case "press":
 			case "release":
 			case "show":
+				GameObject target = Scenes.Find(arg);
 				if(target == null)
 				{
 					Console.WriteLine("no object " + arg);
