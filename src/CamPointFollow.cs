@@ -113,7 +113,7 @@ public class CamPointFollow : MonoBehaviour {
 			// This clamps the pitch offset so that base pitch plus y stays within
 			// yMinLimit..yMaxLimit. For example, with a base of 20 and limits -20..80, y may range
 			// from -40 to 60.
-			y = ClampAngle(y, yMinLimit-camRotation.eulerAngles.x, yMaxLimit-camRotation.eulerAngles.x);
+			y = ClampAngle(y, yMinLimit-Mathf.DeltaAngle(0f,camRotation.eulerAngles.x), yMaxLimit-Mathf.DeltaAngle(0f,camRotation.eulerAngles.x));
 			
 			float p_Angle =  toPoint.gameObject.transform.eulerAngles.y;
 	        // The yaw is the LookAt point's heading plus x, so the orbit turns with the car.

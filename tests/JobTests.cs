@@ -422,6 +422,13 @@ public class JobTests : IDisposable
 		Play("untouch", "click NextCar", "wait 0.1");
 		Assert.True(Get<CamPointFollow>("02_MainCamera").camEnabled);
 		Assert.False(Active("NextCar"));
+
+		// A chase camera that looks slightly up keeps its pitch when the free camera starts.
+		Scenes.Find("Car/Camera LookAt").transform.localPosition = new Vector3(0, 4, 0);
+		Play("wait 2");
+		chase = Scenes.Find("02_MainCamera").transform.position;
+		Play("touch 800 600", "wait 1");
+		Assert.True(Vector3.Distance(chase, Scenes.Find("02_MainCamera").transform.position) < 0.5f);
 	}
 
 	[Fact]

@@ -211,6 +211,11 @@ namespace UnityEngine
 			return (float)System.Math.Atan(f);
 		}
 
+		public static float DeltaAngle(float current, float target)
+		{
+			return ((target - current) % 360 + 540) % 360 - 180;
+		}
+
 		public static float MoveTowards(float current, float target, float maxDelta)
 		{
 			return System.Math.Abs(target - current) <= maxDelta ? target : current + System.Math.Sign(target - current) * maxDelta;
