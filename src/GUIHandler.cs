@@ -148,9 +148,6 @@ public class GUIHandler : MonoBehaviour
 							}
 							camPointFollow.camEnabled = false;
 							
-							float delx = pos.x - lastx;
-							float dely = pos.y - lasty;
-							
 							camPointFollow.setPanInput(pos.x, pos.y);
 						}
 					}
@@ -277,7 +274,7 @@ public class GUIHandler : MonoBehaviour
 		{
 			Vector2 pos = steerPoint;
 		
-			Vector2 ownpos = (Vector2)UICamera.currentCamera.WorldToScreenPoint(transform.position);
+			Vector2 ownpos = UICamera.currentCamera.WorldToScreenPoint(transform.position);
 			
 			float diffx = pos.x - ownpos.x;
 			float diffy = pos.y - ownpos.y;
