@@ -115,7 +115,6 @@ public class CamPointFollow : MonoBehaviour {
 			// from -40 to 60.
 			y = ClampAngle(y, yMinLimit-Mathf.DeltaAngle(0f,camRotation.eulerAngles.x), yMaxLimit-Mathf.DeltaAngle(0f,camRotation.eulerAngles.x));
 			
-			float p_Angle =  toPoint.gameObject.transform.eulerAngles.y;
 	        // The yaw is the LookAt point's heading plus x, so the orbit turns with the car.
 	        Quaternion rotation = Quaternion.Euler(y + camRotation.eulerAngles.x, x+toPoint.gameObject.transform.eulerAngles.y, 0);
 	        Vector3 position = rotation * new Vector3(0.0f, 0.0f, -distance) + toPoint.position;
