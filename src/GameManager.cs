@@ -261,8 +261,7 @@ public class GameManager : MonoBehaviour
 	
 	public static int LoadCurrentWorld()
 	{		
-		int result = PlayerPrefs.GetInt("CurrentWorld", 1);		
-		return result;
+		return PlayerPrefs.GetInt("CurrentWorld", 1);
 	}
 	
 	public static void SaveCurrentWorld(int pWorld)
@@ -274,8 +273,7 @@ public class GameManager : MonoBehaviour
 	{
 		// The "AdFree" key stores useAds, so "True" means ads are shown. Boolean.Parse throws on
 		// any value other than True or False, and ""+bool writes exactly those.
-		bool useAds = Boolean.Parse(PlayerPrefs.GetString("AdFree", "true"));
-		return useAds;
+		return Boolean.Parse(PlayerPrefs.GetString("AdFree", "true"));
 	}
 	
 	public static void SaveUseAds(bool useads)
@@ -285,8 +283,7 @@ public class GameManager : MonoBehaviour
 	
 	public static bool LoadUseHeyZap()
 	{
-		bool useHeyzap = Boolean.Parse(PlayerPrefs.GetString("Heyzap", "false"));
-		return useHeyzap;
+		return Boolean.Parse(PlayerPrefs.GetString("Heyzap", "false"));
 	}
 	
 	public static void SaveUseHeyZap(bool useHeyzap)
@@ -296,8 +293,7 @@ public class GameManager : MonoBehaviour
 	
 	public static bool LoadLikedFB()
 	{
-		bool pLiked = Boolean.Parse(PlayerPrefs.GetString("LikedFB", "false"));
-		return pLiked;
+		return Boolean.Parse(PlayerPrefs.GetString("LikedFB", "false"));
 	}
 	
 	public static void SaveLikedFB(bool plikedFB)
@@ -307,8 +303,7 @@ public class GameManager : MonoBehaviour
 	
 	public static bool LoadUseMusic()
 	{
-		bool useMusic = Boolean.Parse(PlayerPrefs.GetString("Music", "true"));
-		return useMusic;
+		return Boolean.Parse(PlayerPrefs.GetString("Music", "true"));
 	}
 	
 	public static void SaveUseMusic(bool useMusic)
@@ -318,8 +313,7 @@ public class GameManager : MonoBehaviour
 	
 	public static bool LoadUseSound()
 	{
-		bool useSound = Boolean.Parse(PlayerPrefs.GetString("Sound", "true"));
-		return useSound;
+		return Boolean.Parse(PlayerPrefs.GetString("Sound", "true"));
 	}
 	
 	public static void SaveUseSound(bool useSound)
@@ -431,7 +425,7 @@ public class GameManager : MonoBehaviour
 					break;
 				case GameState.MAINMENU:
 					// "quit" identifies this dialog to whatever handles its buttons.
-					NativeToolbox.DialogKit.CreateMessageBox("quit", "Quit?", "Please take a minute to rate us, if you like the game.", default(NativeToolbox.DialogKit.DialogIconType), "Quit", "Quit and Rate", "Don't Quit");
+					NativeToolbox.DialogKit.CreateMessageBox("quit", "Quit?", "Please take a minute to rate us, if you like the game.", NativeToolbox.DialogKit.DialogIconType.DIALOG_ICON_NONE, "Quit", "Quit and Rate", "Don't Quit");
 					break;
 				case GameState.INFO:
 					// GameObject.Find returns only active objects, so the state changes only while
