@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class LevelButton : MonoBehaviour {
 
-	private LevelIcon lp;
+	private LevelIcon icon;
 
 	// Use this for initialization
 	void Start () {
-		lp =gameObject.transform.parent.gameObject.GetComponent<LevelIcon>();
+		icon =gameObject.transform.parent.gameObject.GetComponent<LevelIcon>();
 	}
 	
 	// Update is called once per frame
@@ -17,11 +17,11 @@ public class LevelButton : MonoBehaviour {
 	/// Clicks on locked levels are ignored. The level number comes from the parent LevelIcon.
 	/// </summary>
 	void OnClick(){
-		if(!lp.locked){
+		if(!icon.locked){
 			
-			GameManager.CurrentLevel=lp.levelNumber;
+			GameManager.CurrentLevel=icon.levelNumber;
 			GameManager.gamestate =  GameManager.GameState.LOADING;
-			GameManager.LoadLevel(lp.levelNumber);
+			GameManager.LoadLevel(icon.levelNumber);
 		}
 
 	}

@@ -10,8 +10,8 @@ public class LevelIcon : MonoBehaviour {
 	public int stars;
 
 	private UISprite bgLock;
-	private UILabel lpLabel;
-	private UILabel lpRecord;
+	private UILabel label;
+	private UILabel record;
 	private GameObject Leaderb;
 	private GameObject starsCont;
     private UISprite star1;
@@ -20,13 +20,13 @@ public class LevelIcon : MonoBehaviour {
 	private LevelTimes times;
 	
 	void Awake(){
-		lpLabel = gameObject.transform.Find("Label").GetComponent<UILabel>();
-		lpRecord = gameObject.transform.Find("Record").GetComponent<UILabel>();
+		label = gameObject.transform.Find("Label").GetComponent<UILabel>();
+		record = gameObject.transform.Find("Record").GetComponent<UILabel>();
 		bgLock = gameObject.transform.Find("Lock").GetComponent<UISprite>();
 		Leaderb= gameObject.transform.Find("Leaderboard").gameObject;
 		starsCont = gameObject.transform.Find("Stars").gameObject;
 		
-		lpLabel.text = levelNumber.ToString();
+		label.text = levelNumber.ToString();
 		
 		star1 = gameObject.transform.Find("Stars/Star1").GetComponent<UISprite>();
 		star2 = gameObject.transform.Find("Stars/Star2").GetComponent<UISprite>();
@@ -47,15 +47,15 @@ public class LevelIcon : MonoBehaviour {
 		}
 		
 		if(locked){
-			lpLabel.alpha=0f;
+			label.alpha=0f;
 			bgLock.alpha=1f;
-			lpRecord.alpha =0f;
+			record.alpha =0f;
 			starsCont.SetActive(false);
 			Leaderb.SetActive(false);
 		}else{
-			lpLabel.alpha=1f;
+			label.alpha=1f;
 			bgLock.alpha=0f;
-			lpRecord.alpha=1f;
+			record.alpha=1f;
 			starsCont.SetActive(true);
 			if(GameManager.UseHeyZap){
 				Leaderb.SetActive(true);
@@ -66,13 +66,13 @@ public class LevelIcon : MonoBehaviour {
 			// A negative saved time means the level has no record and gets no stars.
 			if(rt<0){
 				stars=0;
-				lpRecord.text = "No Record";
+				record.text = "No Record";
 			}else{
 				// Any recorded time earns one star, and each threshold must be beaten strictly.
 				// For example, with w1l1 thresholds of 40/30, 35 s gives 2 stars and 30 s also
 				// gives 2. Missing "w<world>l<level>" keys throw KeyNotFoundException.
 				stars =1;
-				lpRecord.text = FormatTime(rt);
+				record.text = FormatTime(rt);
 				if(rt<times.twostars["w"+GameManager.CurrentWorld+"l"+levelNumber]){
 					stars=2;
 				}

@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class LevelLeaderBoard : MonoBehaviour {
 	
-	private LevelIcon lp;
+	private LevelIcon icon;
 	private LevelTimes lt;
 	// Use this for initialization
 	void Start () {
-		lp =gameObject.transform.parent.gameObject.GetComponent<LevelIcon>();
+		icon =gameObject.transform.parent.gameObject.GetComponent<LevelIcon>();
 		lt = GameObject.Find("LevelTimes").GetComponent<LevelTimes>();
 	}
 	
@@ -19,7 +19,7 @@ public class LevelLeaderBoard : MonoBehaviour {
 		
 		// The key is built as "w<world>l<level>". A level without a mapping throws
 		// KeyNotFoundException.
-		Heyzap.showLeaderboards(lt.levelMapping["w"+GameManager.CurrentWorld+"l"+lp.levelNumber]);
+		Heyzap.showLeaderboards(lt.levelMapping["w"+GameManager.CurrentWorld+"l"+icon.levelNumber]);
 		
 	}
 }
