@@ -54,7 +54,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void M1_PlayFadesToWorldMenu()
+	public void PlayFadesToWorldMenu()
 	{
 		Load("MainMenu");
 		Play("click Play", "wait 0.5");
@@ -62,7 +62,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void M2_M3_ExitShowsQuitDialogAndZockerOpensPortal()
+	public void ExitShowsQuitDialogAndZockerOpensPortal()
 	{
 		Load("MainMenu");
 		Play("click Exit", "click Zocker");
@@ -71,7 +71,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void M4_SoundShowsAndFlipsTheSavedSetting()
+	public void SoundShowsAndFlipsTheSavedSetting()
 	{
 		PlayerPrefs.SetString("Sound", "False");
 		Load("MainMenu");
@@ -85,7 +85,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void M5_MusicStopsAndStartsTheJukeBox()
+	public void MusicStopsAndStartsTheJukeBox()
 	{
 		Load("MainMenu");
 		AudioSource audio = Get<AudioSource>("JukeBox");
@@ -101,7 +101,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void M6_HighscoreSwitchesHeyzap()
+	public void HighscoreSwitchesHeyzap()
 	{
 		Load("MainMenu");
 		Assert.True(Active("Highscore/Login"));
@@ -118,7 +118,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void M7_UnLockIsNotPaidAndUnlocksNothing()
+	public void UnLockIsNotPaidAndUnlocksNothing()
 	{
 		Load("MainMenu");
 		Play("click UnLock", "wait 0.1");
@@ -128,7 +128,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void M8_InfoTogglesInfoBox()
+	public void InfoTogglesInfoBox()
 	{
 		Load("MainMenu");
 		Play("click Info");
@@ -140,7 +140,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void M9_RateOpensTheStoresPage()
+	public void RateOpensTheStoresPage()
 	{
 		Load("MainMenu");
 		Play("click Rate");
@@ -155,7 +155,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void M10_StartUpCreatesGameManagerAndJukeBox()
+	public void StartUpCreatesGameManagerAndJukeBox()
 	{
 		Load("MainMenu");
 		Assert.NotNull(GameObject.Find("000_GameManager"));
@@ -168,7 +168,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void M10_SavedSettingsDecideAdsAndHeyzap()
+	public void SavedSettingsDecideAdsAndHeyzap()
 	{
 		PlayerPrefs.SetString("AdFree", "False");
 		PlayerPrefs.SetString("Heyzap", "True");
@@ -179,7 +179,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void M11_BackKeyStepsBackToTheQuitDialog()
+	public void BackKeyStepsBackToTheQuitDialog()
 	{
 		Load("MainMenu");
 		GameManager.gamestate = GameManager.GameState.LEVELMENU;
@@ -196,7 +196,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void M11_BackKeyInALevelGoesToLevelMenu()
+	public void BackKeyInALevelGoesToLevelMenu()
 	{
 		Load("MainMenu");
 		Play("click Play", "wait 0.5", "click World1/Button", "wait 0.5", "click Level1/Button", "wait 4");
@@ -215,7 +215,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void W1_WorldLocksFollowTheSavedFlags()
+	public void WorldLocksFollowTheSavedFlags()
 	{
 		PlayerPrefs.SetString("World1", "True");
 		PlayerPrefs.SetString("World2", "False");
@@ -232,7 +232,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void W2_OpenWorldOpensLevelMenuLockedWorldDoesNothing()
+	public void OpenWorldOpensLevelMenuLockedWorldDoesNothing()
 	{
 		GameManager.UnlockWorld(2, false);
 		Load("WorldMenu");
@@ -244,7 +244,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void W3_LockedWorld4OpensSocialPageThenUnlocks()
+	public void LockedWorld4OpensSocialPageThenUnlocks()
 	{
 		Load("WorldMenu");
 		Play("click World4/Button", "wait 0.5");
@@ -265,7 +265,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void L1_IconsShowLocksRecordsAndStrictStars()
+	public void IconsShowLocksRecordsAndStrictStars()
 	{
 		GameManager.SaveLevelTime(1, 1, 30f);
 		GameManager.SaveLevelTime(1, 2, 19f);
@@ -289,7 +289,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void L2_OpenLevelLoadsLockedLevelDoesNothing()
+	public void OpenLevelLoadsLockedLevelDoesNothing()
 	{
 		Load("LevelMenu");
 		Play("click Level2/Button", "wait 0.5");
@@ -300,7 +300,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void L3_LeaderboardShowsTheLevelsId()
+	public void LeaderboardShowsTheLevelsId()
 	{
 		PlayerPrefs.SetString("Heyzap", "True");
 		Load("MainMenu");
@@ -311,7 +311,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void D1_LoadingShowsLevelTipAndBarThenGame()
+	public void LoadingShowsLevelTipAndBarThenGame()
 	{
 		Load("MainMenu");
 		GameManager.CurrentLevel = 3;
@@ -327,7 +327,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void G1_PedalsScaleAndDriveTheCar()
+	public void PedalsScaleAndDriveTheCar()
 	{
 		Load("Game");
 		CarController car = Get<CarController>("Car");
@@ -361,7 +361,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void G2_SteeringWheelTurnsTheCarAndEasesBack()
+	public void SteeringWheelTurnsTheCarAndEasesBack()
 	{
 		Load("Game");
 		Assert.Equal(30f, Steer(0, 90), 3);
@@ -374,7 +374,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void G2_SteeringWheelCrossesTheSeamAndStopsAt270()
+	public void SteeringWheelCrossesTheSeamAndStopsAt270()
 	{
 		Load("Game");
 		Assert.Equal(15f, Steer(270, 315, 0, 45), 3);
@@ -393,7 +393,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void G3_ChaseCameraFollowsTheDrivingSideWithADeadBand()
+	public void ChaseCameraFollowsTheDrivingSideWithADeadBand()
 	{
 		Load("Game");
 		Play("press Gas", "wait 2", "release Gas", "press Handbreak", "wait 1");
@@ -406,7 +406,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void G4_PanCamFreesTheCameraAndNextCarReturns()
+	public void PanCamFreesTheCameraAndNextCarReturns()
 	{
 		Load("Game");
 		Vector3 chase = Scenes.Find("02_MainCamera").transform.position;
@@ -432,7 +432,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void G5_G6_CheckpointFollowsItsNodeAndTimerDestroys()
+	public void CheckpointFollowsItsNodeAndTimerDestroys()
 	{
 		Load("Game");
 		Assert.Equal(1, Get<Checkpoint>("Checkpoint").CheckPointNumber);
@@ -445,7 +445,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void G7_CameraMoveTurnsAboutUp()
+	public void CameraMoveTurnsAboutUp()
 	{
 		Load("MainMenu");
 		Play("wait 1");
@@ -453,7 +453,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void G8_G9_EndAndCrashWindows()
+	public void EndAndCrashWindows()
 	{
 		Load("Game");
 		Assert.False(Active("LevelEndMenu/WindowContainer"));
@@ -469,7 +469,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void G10_RepeatReloadsTheLevel()
+	public void RepeatReloadsTheLevel()
 	{
 		Load("MainMenu");
 		GameManager.CurrentLevel = 3;
@@ -482,7 +482,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void G11_NextLevelThenNextWorldThenWorldMenu()
+	public void NextLevelThenNextWorldThenWorldMenu()
 	{
 		Load("MainMenu");
 		GameManager.CurrentLevel = 4;
@@ -505,7 +505,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void G12_BackToMenuGoesToLevelMenu()
+	public void BackToMenuGoesToLevelMenu()
 	{
 		Load("Game");
 		Play("click BackToMenu", "wait 0.5");
@@ -514,7 +514,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void C1_LevelTimesAreSavedAndLoaded()
+	public void LevelTimesAreSavedAndLoaded()
 	{
 		Assert.Equal(-1f, GameManager.LoadLevelTime(2, 3));
 		Assert.False(GameManager.CheckIfLevelExists(2, 3));
@@ -524,7 +524,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void C2_WorldLocksAndUnlockAll()
+	public void WorldLocksAndUnlockAll()
 	{
 		Load("MainMenu");
 		Assert.True(GameManager.IsWorldLocked(2));
@@ -538,7 +538,7 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void C3_FormatTimeDropsHours()
+	public void FormatTimeDropsHours()
 	{
 		Assert.Equal("01:15:45", GameManager.FormatTime(75.456f));
 		Assert.Equal("01:40:00", GameManager.FormatTime(3700f));
